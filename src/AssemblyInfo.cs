@@ -1,0 +1,5 @@
+#nullable disable
+namespace DeepL.Views.Account;
+
+internal class AssemblyInfo {
+}
