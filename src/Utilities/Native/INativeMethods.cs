@@ -1,0 +1,7 @@
+namespace DeepL.Utilities.Native;
+
+using System;
+
+public interface INativeMethods {
+    bool SetForegroundWindow(IntPtr hWnd);
+}

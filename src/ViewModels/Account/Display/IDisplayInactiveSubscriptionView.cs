@@ -1,0 +1,5 @@
+namespace DeepL.ViewModels.Account.Display;
+
+public interface IDisplayInactiveSubscriptionView {
+    void Show();
+}

@@ -1,0 +1,6 @@
+namespace DeepL.ViewModels.Account.Display;
+
+public enum LoginPageViewModel {
+    Login,
+    Sso
+}

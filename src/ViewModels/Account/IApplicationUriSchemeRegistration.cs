@@ -1,0 +1,5 @@
+namespace DeepL.ViewModels.Account;
+
+public interface IApplicationUriSchemeRegistration {
+    bool TryRegister();
+}

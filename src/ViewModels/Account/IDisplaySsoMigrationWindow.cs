@@ -1,0 +1,5 @@
+namespace DeepL.ViewModels.Account;
+
+public interface IDisplaySsoMigrationWindow {
+    void Show(ISsoMigrationViewModel viewModel);
+}

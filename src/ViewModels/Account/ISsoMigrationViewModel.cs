@@ -1,0 +1,4 @@
+namespace DeepL.ViewModels.Account;
+
+public interface ISsoMigrationViewModel : ISsoViewModelBase {
+}

@@ -1,0 +1,5 @@
+namespace DeepL.ViewModels.App;
+
+public interface IAppInfoViewModel {
+    string Version { get; }
+}

@@ -1,0 +1,5 @@
+namespace DeepL.ViewModels.MainWindow.Display;
+
+public enum MainWindowPage {
+    Overlay
+}

@@ -1,0 +1,6 @@
+namespace DeepL.ViewModels.Registry;
+
+public enum RegistrySpace {
+    CurrentUser,
+    AllUsers
+}

@@ -1,0 +1,30 @@
+// Stand-in for Microsoft.Xaml.Behaviors.Wpf, which is not served: Interaction.Behaviors, a
+// collection held by the element that attaches each behavior added to it and detaches a removed one.
+namespace Microsoft.Xaml.Behaviors;
+
+using System.Collections.Specialized;
+using System.Windows;
+
+public static class Interaction {
+    private static readonly DependencyProperty BehaviorsProperty = DependencyProperty.RegisterAttached(
+        "Behaviors", typeof(FreezableCollection<Behavior>), typeof(Interaction));
+
+    public static FreezableCollection<Behavior> GetBehaviors(DependencyObject element) {
+        if (element.GetValue(BehaviorsProperty) is FreezableCollection<Behavior> behaviors) {
+            return behaviors;
+        }
+
+        behaviors = new FreezableCollection<Behavior>();
+        ((INotifyCollectionChanged)behaviors).CollectionChanged += (_, e) => {
+            foreach (Behavior behavior in e.OldItems ?? new Behavior[0]) {
+                behavior.Detach();
+            }
+
+            foreach (Behavior behavior in e.NewItems ?? new Behavior[0]) {
+                behavior.Attach(element);
+            }
+        };
+        element.SetValue(BehaviorsProperty, behaviors);
+        return behaviors;
+    }
+}
