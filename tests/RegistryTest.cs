@@ -1,0 +1,53 @@
+// The tests share the registry keys, so none runs in parallel with another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Account.Tests;
+
+using System;
+using System.Collections.Generic;
+using DeepL.Config;
+using DeepL.ViewModels.App;
+using DeepL.ViewModels.Registry;
+using DeepL.Utilities.Logging;
+using Microsoft.Win32;
+
+/// <summary>
+/// Removes the keys the jobs write, before and after each test.
+/// </summary>
+public abstract class RegistryTest : IDisposable, ILogger, IAppInfoViewModel {
+    public const string SchemeKey = @"SOFTWARE\Classes\deepl";
+
+    protected readonly List<Exception> LoggedErrors = new List<Exception>();
+
+    protected RegistryTest() {
+        this.Dispose();
+    }
+
+    protected ILogger Logger => this;
+
+    protected Lazy<IAppInfoViewModel> AppInfo => new Lazy<IAppInfoViewModel>(() => this);
+
+    public string Version => "1.2.3";
+
+    protected static RegistryKey SettingsKey => Registry.CurrentUser.OpenSubKey(Constants.DeepLRegistrySettings);
+
+    public void Error(string messageTemplate, Exception exception) {
+        this.LoggedErrors.Add(exception);
+    }
+
+    public void Dispose() {
+        Registry.CurrentUser.DeleteSubKeyTree(Constants.DeepLRegistrySettings, false);
+        Registry.LocalMachine.DeleteSubKeyTree(SchemeKey, false);
+    }
+
+    /// <summary>
+    /// A registry whose every key throws on access.
+    /// </summary>
+    protected class ThrowingRegistryManager : IRegistryManager, IRegistryKeyInfo {
+        public IRegistryKeyInfo Get(string subKey, RegistrySpace space) => this;
+
+        public RegistryKey OpenKey() => throw new UnauthorizedAccessException();
+
+        public RegistryKey CreateOrOpenKey() => throw new UnauthorizedAccessException();
+    }
+}
