@@ -6,11 +6,13 @@ using System.Collections.Specialized;
 using System.Windows;
 
 public static class Interaction {
-    private static readonly DependencyProperty BehaviorsProperty = DependencyProperty.RegisterAttached(
-        "Behaviors", typeof(FreezableCollection<Behavior>), typeof(Interaction));
+    // Registered under another name than "Behaviors", so that XAML fills the collection through
+    // GetBehaviors rather than setting a new one that nothing attaches.
+    private static readonly DependencyProperty AttachedBehaviorsProperty = DependencyProperty.RegisterAttached(
+        "AttachedBehaviors", typeof(FreezableCollection<Behavior>), typeof(Interaction));
 
     public static FreezableCollection<Behavior> GetBehaviors(DependencyObject element) {
-        if (element.GetValue(BehaviorsProperty) is FreezableCollection<Behavior> behaviors) {
+        if (element.GetValue(AttachedBehaviorsProperty) is FreezableCollection<Behavior> behaviors) {
             return behaviors;
         }
 
@@ -24,7 +26,7 @@ public static class Interaction {
                 behavior.Attach(element);
             }
         };
-        element.SetValue(BehaviorsProperty, behaviors);
+        element.SetValue(AttachedBehaviorsProperty, behaviors);
         return behaviors;
     }
 }
