@@ -12,7 +12,7 @@ namespace DeepL.Views.Account {
     /// </summary>
     public class SecurePasswordToButtonClickBehavior : Behavior<Button> {
         public static readonly DependencyProperty ClickCommandProperty = DependencyProperty.Register(
-            "ClickCommand", typeof(ICommand), typeof(SecurePasswordToButtonClickBehavior), new PropertyMetadata(default(ICommand)));
+            "ClickCommand", typeof(ICommand), typeof(SecurePasswordToButtonClickBehavior), new PropertyMetadata(default(ICommand), ClickCommandChanged));
 
         public static readonly DependencyProperty PasswordBoxProperty = DependencyProperty.Register(
             "PasswordBox", typeof(PasswordBox), typeof(SecurePasswordToButtonClickBehavior), new PropertyMetadata(default(PasswordBox)));
@@ -35,13 +35,15 @@ namespace DeepL.Views.Account {
 
         public ICommand ClickCommand {
             get { return (ICommand) GetValue(ClickCommandProperty); }
-            // CanExecuteChanged is hooked only when the value goes through this setter; XAML
-            // bindings set the dependency property directly and bypass it.
-            set {
-                this.SetValue(ClickCommandProperty, value);
-                if(this.ClickCommand != null) {
-                    this.ClickCommand.CanExecuteChanged += this.ClickCommandCanExecuteChanged;
-                }
+            set { this.SetValue(ClickCommandProperty, value); }
+        }
+
+        /// <summary>
+        /// Hooks CanExecuteChanged of each command set, through the setter or a XAML binding.
+        /// </summary>
+        static void ClickCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+            if(e.NewValue is ICommand command) {
+                command.CanExecuteChanged += ((SecurePasswordToButtonClickBehavior)d).ClickCommandCanExecuteChanged;
             }
         }
 
