@@ -57,14 +57,14 @@ internal class ApplicationUriSchemeRegistration : IApplicationUriSchemeRegistrat
     /// </summary>
     public bool TryRegister() {
         try {
-            var deeplUriSchemeSsoSubKey = this.deeplUriSchemeSsoSubKeyInfo.CreateOrOpenKey();
+            using var deeplUriSchemeSsoSubKey = this.deeplUriSchemeSsoSubKeyInfo.CreateOrOpenKey();
             deeplUriSchemeSsoSubKey.SetValue(defaultKey, deeplUriSchemeSsoDefaultValue);
             deeplUriSchemeSsoSubKey.SetValue(deeplUriSchemeSsoUrlProtocolKey, deeplUriSchemeSsoUrlProtocolValue);
 
-            var deeplUriSchemeSsoDefaultIconSubKey = this.deeplUriSchemeSsoDefaultIconSubKeyInfo.CreateOrOpenKey();
+            using var deeplUriSchemeSsoDefaultIconSubKey = this.deeplUriSchemeSsoDefaultIconSubKeyInfo.CreateOrOpenKey();
             deeplUriSchemeSsoDefaultIconSubKey.SetValue(defaultKey, deeplUriSchemeSsoDefaultIconDefaultValue);
 
-            var deeplUriSchemeSsoShellOpenCommandSubKey = this.deeplUriSchemeSsoShellOpenCommandSubKeyInfo.CreateOrOpenKey();
+            using var deeplUriSchemeSsoShellOpenCommandSubKey = this.deeplUriSchemeSsoShellOpenCommandSubKeyInfo.CreateOrOpenKey();
             deeplUriSchemeSsoShellOpenCommandSubKey.SetValue(defaultKey, deeplUriSchemeSsoShellOpenCommandDefaultValue);
 
             return true;

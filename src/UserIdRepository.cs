@@ -33,11 +33,11 @@ namespace DeepL.Views.Account
                 var settingsPathKeyInfo = registryManager.Get(
                     Constants.DeepLRegistrySettings,
                     RegistrySpace.CurrentUser);
-                var settingsPathKey = settingsPathKeyInfo.CreateOrOpenKey();
+                using var settingsPathKey = settingsPathKeyInfo.CreateOrOpenKey();
 
                 {
-                    // If deletion throws, the uninstall marker is not written.
-                    settingsPathKey.DeleteValue(Constants.DeepLRegistrySettingsId);
+                    // A missing id is skipped. If deletion throws, the uninstall marker is not written.
+                    settingsPathKey.DeleteValue(Constants.DeepLRegistrySettingsId, false);
                 }
 
                 settingsPathKey.SetValue(Constants.DeepLRegistrySettingsUninstalled,
@@ -92,7 +92,7 @@ namespace DeepL.Views.Account
             object GetFromRegistry(string key)
             {
                 // Reading does not create the key. Only a write creates it.
-                var pathKey = settingsPathKeyInfo.OpenKey();
+                using var pathKey = settingsPathKeyInfo.OpenKey();
 
                 if (pathKey is null)
                 {
@@ -104,7 +104,7 @@ namespace DeepL.Views.Account
 
             void UpdateInRegistry(System.Guid id)
             {
-                var pathKey = settingsPathKeyInfo.CreateOrOpenKey();
+                using var pathKey = settingsPathKeyInfo.CreateOrOpenKey();
 
                 pathKey.SetValue(Constants.DeepLRegistrySettingsId, id);
             }

@@ -6,6 +6,7 @@ namespace Account.Tests;
 using System;
 using System.Collections.Generic;
 using DeepL.Config;
+using DeepL.Contexts.WindowsApp.Services;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Registry;
 using DeepL.Utilities.Logging;
@@ -49,5 +50,34 @@ public abstract class RegistryTest : IDisposable, ILogger, IAppInfoViewModel {
         public RegistryKey OpenKey() => throw new UnauthorizedAccessException();
 
         public RegistryKey CreateOrOpenKey() => throw new UnauthorizedAccessException();
+    }
+
+    /// <summary>
+    /// The real registry, keeping every key it hands out.
+    /// </summary>
+    protected class RecordingRegistryManager : IRegistryManager {
+        public readonly List<RegistryKey> Keys = new List<RegistryKey>();
+
+        public IRegistryKeyInfo Get(string subKey, RegistrySpace space) =>
+            new RecordingKeyInfo(this.Keys, new RegistryManager().Get(subKey, space));
+
+        private class RecordingKeyInfo : IRegistryKeyInfo {
+            private readonly List<RegistryKey> keys;
+            private readonly IRegistryKeyInfo keyInfo;
+
+            public RecordingKeyInfo(List<RegistryKey> keys, IRegistryKeyInfo keyInfo) {
+                this.keys = keys;
+                this.keyInfo = keyInfo;
+            }
+
+            public RegistryKey OpenKey() => this.Record(this.keyInfo.OpenKey());
+
+            public RegistryKey CreateOrOpenKey() => this.Record(this.keyInfo.CreateOrOpenKey());
+
+            private RegistryKey Record(RegistryKey key) {
+                this.keys.Add(key);
+                return key;
+            }
+        }
     }
 }

@@ -53,13 +53,25 @@ public class UserIdRepositoryTests : RegistryTest {
     }
 
     [Fact]
-    public void Reset_WithoutAnId_LogsAndLeavesNoMarker() {
+    public void Reset_WithoutAnId_StillLeavesTheMarker() {
         var repository = this.NewRepository();
         Registry.CurrentUser.CreateSubKey(Constants.DeepLRegistrySettings).DeleteValue(Constants.DeepLRegistrySettingsId);
 
         repository.Reset();
 
-        Assert.Single(this.LoggedErrors);
-        Assert.Null(SettingsKey.GetValue(Constants.DeepLRegistrySettingsUninstalled));
+        Assert.Empty(this.LoggedErrors);
+        Assert.NotNull(SettingsKey.GetValue(Constants.DeepLRegistrySettingsUninstalled));
+    }
+
+    [Fact]
+    public void ConstructorAndReset_CloseEveryKeyTheyOpen() {
+        var registryManager = new RecordingRegistryManager();
+
+        new UserIdRepository(registryManager, this.Logger, this.AppInfo);
+        new UserIdRepository(registryManager, this.Logger, this.AppInfo).Reset();
+
+        Assert.Equal(4, registryManager.Keys.Count);
+        Assert.All(registryManager.Keys.FindAll(key => key != null),
+            key => Assert.Throws<ObjectDisposedException>(() => key.GetValue(Constants.DeepLRegistrySettingsId)));
     }
 }
