@@ -12,7 +12,6 @@ using MrMeeseeks.ResXToViewModelGenerator;
 using Utilities.Extensions;
 using ViewModels.Account;
 using ViewModels.Account.Display;
-using Key = System.Windows.Input.Key;
 
 [ExcludeFromCodeCoverage]
 public partial class LoginWindow {

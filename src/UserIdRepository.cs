@@ -20,7 +20,7 @@ namespace DeepL.Views.Account
         private readonly Lazy<IAppInfoViewModel> appInfo;
 
         public bool CreatedOnThisRun { get; }
-        public System.Guid Id { get; }
+        public Guid Id { get; }
 
         /// <summary>
         /// Reset removes the id, so the next construction creates a fresh one. It then records
@@ -35,10 +35,8 @@ namespace DeepL.Views.Account
                     RegistrySpace.CurrentUser);
                 using var settingsPathKey = settingsPathKeyInfo.CreateOrOpenKey();
 
-                {
-                    // A missing id is skipped. If deletion throws, the uninstall marker is not written.
-                    settingsPathKey.DeleteValue(Constants.DeepLRegistrySettingsId, false);
-                }
+                // A missing id is skipped. If deletion throws, the uninstall marker is not written.
+                settingsPathKey.DeleteValue(Constants.DeepLRegistrySettingsId, false);
 
                 settingsPathKey.SetValue(Constants.DeepLRegistrySettingsUninstalled,
                     $"{DateTime.Now.ToString(CultureInfo.InvariantCulture)};{appInfo.Value.Version}");
@@ -57,7 +55,7 @@ namespace DeepL.Views.Account
             this.logger = logger;
             this.appInfo = appInfo;
             // Empty means no id. The Sentry enricher skips it.
-            Id = System.Guid.Empty;
+            Id = Guid.Empty;
 
             var settingsPathKeyInfo = registryManager.Get(
                 Constants.DeepLRegistrySettings,
@@ -69,13 +67,13 @@ namespace DeepL.Views.Account
                 // A missing key, missing value, non-string value or unparsable text all produce a
                 // new id.
                 if (value is string valueString
-                    && System.Guid.TryParse(valueString, out var parsedId))
+                    && Guid.TryParse(valueString, out var parsedId))
                 {
                     Id = parsedId;
                 }
                 else
                 {
-                    var id = System.Guid.NewGuid();
+                    var id = Guid.NewGuid();
                     // The id is written before Id is set, so a failed write leaves Id empty and
                     // CreatedOnThisRun false.
                     UpdateInRegistry(id);
@@ -86,7 +84,6 @@ namespace DeepL.Views.Account
             catch (Exception e)
             {
                 logger.Error("No Access to Registry.\r\n{ex}", e);
-                return;
             }
 
             object GetFromRegistry(string key)
@@ -102,7 +99,7 @@ namespace DeepL.Views.Account
                 return pathKey.GetValue(key);
             }
 
-            void UpdateInRegistry(System.Guid id)
+            void UpdateInRegistry(Guid id)
             {
                 using var pathKey = settingsPathKeyInfo.CreateOrOpenKey();
 
